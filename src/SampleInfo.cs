@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SampleInfo : MonoBehaviour
+{
+	void OnGUI()
+	{
+		// Demo text shown through the immediate-mode GUI, redrawn on every OnGUI call.
+		GUILayout.Label("iTween can spin, shake, punch, move, handle audio, fade color and transparency \nand much more with each task needing only one line of code.");
+		GUILayout.BeginHorizontal();
+		GUILayout.Label("iTween works with C#, JavaScript and Boo. For full documentation and examples visit:");
+		// The button opens the iTween site in the browser only when clicked.
+		if(GUILayout.Button("http://itween.pixelplacement.com"))
+		Application.OpenURL("http://itween.pixelplacement.com");
+		GUILayout.EndHorizontal();
+	}
+}
