@@ -5,11 +5,11 @@ public class ClimbControl : MonoBehaviour {
 	private exSpriteAnimation exspre;
 	// Use this for initialization
 	void Start () {
-		// Plays the throw animation after 0.5 s. Above score 1000 a second throw is queued with
-		// the same delay.
+		// Plays the throw animation after 0.5 s. Above score 1000 a second throw follows 0.4 s
+		// later.
 		Invoke("trowShuriken",0.5f);
 		if(scoreDisplayer.score>1000f){
-			Invoke("trowShuriken",0.5f);
+			Invoke("trowShuriken",0.5f+0.4f);
 		}
 	}
 

@@ -33,6 +33,7 @@ public class ManaagFBTip : MonoBehaviour {
 		PanelObj.SetActive(false);
 		Sep1Obj.SetActive(false);
 		Sep2Obj.SetActive(false);
+		StartDisplayTip();
 	}
 	
 	void Update () {
@@ -50,9 +51,9 @@ public class ManaagFBTip : MonoBehaviour {
 			{
 				bDisplay = false;
 				
-				// The local best is stored as a float and rounded; "pubscore" holds the last
+				// The local best is stored as an int; "pubscore" holds the last
 				// published value, so a score is published only when it beats that one.
-				int newbestScroe  = Mathf.RoundToInt(PlayerPrefs.GetFloat(Application.loadedLevelName +"bestScore",0.0f));
+				int newbestScroe  = PlayerPrefs.GetInt(Application.loadedLevelName +"bestScore",0);
 				int oldbestScore = PlayerPrefs.GetInt(Application.loadedLevelName + "pubscore",0);
 				int usescore = 0;
 				
@@ -214,7 +215,7 @@ public class ManaagFBTip : MonoBehaviour {
 		{
 			bDisplay = false;
 			
-			int newbestScroe  = Mathf.RoundToInt(PlayerPrefs.GetFloat(Application.loadedLevelName +"bestScore",0.0f));
+			int newbestScroe  = PlayerPrefs.GetInt(Application.loadedLevelName +"bestScore",0);
 			int oldbestScore = PlayerPrefs.GetInt(Application.loadedLevelName + "pubscore",0);
 			int usescore = 0;
 			

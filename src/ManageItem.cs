@@ -37,6 +37,9 @@ public class ManageItem : MonoBehaviour {
 		userdata = (FbFun)GameObject.Find("FbMan").GetComponent(typeof(FbFun));
 		// Top scroll limit: the list may not move below where it started.
 		StartPosMy = new Vector3(ManageObj.transform.position.x,ManageObj.transform.position.y,ManageObj.transform.position.z);
+		// Asks for the scores; OnGetScores moves State from 1 to 2 and Update builds the list.
+		userdata.State = 1;
+		userdata.CallFbScores();
 	}
 	
 	private int GetUserPos(int score)

@@ -11,9 +11,9 @@ public class RandomGift : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// The range is 2 to 6, since the top value is excluded; index whichGift-1 therefore picks
-		// entries 1 to 5, and entry 0 is never used.
-		whichGift=Random.Range(2,7);
+		// The range is 1 to 6, since the top value is excluded; index whichGift-1 picks entries 0
+		// to 5.
+		whichGift=Random.Range(1,7);
 		Debug.Log("Create "+whichGift);
 		// Gift 6 shows the mask overlay.
 		if(whichGift==6)

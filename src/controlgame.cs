@@ -67,15 +67,15 @@ public class controlgame : MonoBehaviour
 			}
 			beforetype = (ContentType)targetobject;
 		} else if (scoreDisplayer.score <= 500) {
-			// Every branch here keeps the previous type; the roll only decides whether the repeat
-			// count resets (values 1 to 5 other than the current type) or grows.
+			// A roll of 1 to 5 other than the current type becomes the new type and resets the
+			// repeat count; any other roll keeps the type and counts a repeat.
 			targetobject = UnityEngine.Random.Range (1, 26);
 			if (targetobject < 6) {
 				if (targetobject == (int)beforetype) {
 					targetobject = (int)beforetype;
 					repeattime++;
 				} else {
-					targetobject = (int)beforetype;
+					beforetype = (ContentType)targetobject;
 					repeattime = 0;
 				}
 			} else {
@@ -91,7 +91,7 @@ public class controlgame : MonoBehaviour
 					targetobject = (int)beforetype;
 					repeattime++;
 				} else {
-					targetobject = (int)beforetype;
+					beforetype = (ContentType)targetobject;
 					repeattime = 0;
 				}
 			} else {
@@ -106,7 +106,7 @@ public class controlgame : MonoBehaviour
 					targetobject = (int)beforetype;
 					repeattime++;
 				} else {
-					targetobject = (int)beforetype;
+					beforetype = (ContentType)targetobject;
 					repeattime = 0;
 				}
 			} else {

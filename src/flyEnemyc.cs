@@ -35,8 +35,8 @@ public class flyEnemyc : MonoBehaviour
 	
 	void attackPlayer()
 	{
-		// The threshold is 9 rather than 0, so a fly exactly at x 9 or left of it goes right.
-		if (myTransform.position.x >9) {
+		// A fly right of centre attacks to the left, otherwise to the right.
+		if (myTransform.position.x >0) {
 			target = new Vector3 (-16, -20, -5);
 		}
 		else {

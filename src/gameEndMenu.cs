@@ -48,6 +48,10 @@ public class gameEndMenu : MonoBehaviour {
 	}
 	void Update()
 	{
+		if (Input.GetKeyDown (KeyCode.Mouse0))
+		{
+			control (Input.mousePosition);
+		}
 	}
 
 	void control(Vector3 fingerPos)

@@ -21,9 +21,9 @@ public class highScores : MonoBehaviour
 	#region PrivateMethods
 	IEnumerator AddScoreWithPipe ()
 	{	
-		// The name is URL-escaped but may still contain '/' or '|', which the pipe reply format
-		// and the URL path use as separators; the best score is rounded to an int.
-		WWW www = new WWW(PRIVATEURL + "/add-pipe/" + WWW.EscapeURL(playerName) + "/" + Mathf.RoundToInt(bScore));
+		// The name is cleaned of '/' and '|', which the pipe reply format and the URL path use
+		// as separators, then URL-escaped; the best score is rounded to an int.
+		WWW www = new WWW(PRIVATEURL + "/add-pipe/" + WWW.EscapeURL(Clean(playerName)) + "/" + Mathf.RoundToInt(bScore));
 		yield return www;
 		// The add request's reply is stored in the same field as the fetched list, so it becomes
 		// the displayed list.
