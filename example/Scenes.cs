@@ -507,8 +507,7 @@ public static class Scenes
 		Clips (pl.DistanceObj, "milestoneShow", 1f);
 		pl.DisParticle = Obj ("milestoneSpark", 0, 6);
 		pl.NewRecordObj = Obj ("newRecord", 0, 4);
-		pl.NewRecParObj = Obj ("newRecordSpark", 0, 4);
-		pl.NewRecParObj.SetActive (false);
+		pl.NewRecParObj = Effect ("newRecordSpark");
 
 		GameObject hud = Obj ("hud", 0, 0, null, -8);
 		pl.GoldNum = Text ("GoldNum", hud.transform, -6, 15);

@@ -91,6 +91,14 @@ public static class Play
 	}
 
 	public static GameObject Find (string name) { return GameObject.Find (name); }
+	public static List<string> Children (string name)
+	{
+		List<string> names = new List<string> ();
+		foreach (Transform t in Find (name).transform) {
+			names.Add (t.name);
+		}
+		return names;
+	}
 	public static int Count (string name) { return World.Objects ().FindAll (o => o.name == name).Count; }
 	public static string Sprite (string name) { exSprite s = Get<exSprite> (name); return s.atlas.names [s.index]; }
 	public static player Player { get { return Get<player> ("player"); } }

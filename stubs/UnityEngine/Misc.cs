@@ -155,7 +155,7 @@ namespace UnityEngine
 		public bool isPlaying {
 			get { return current != null && Time.time - startTime < current.length / Math.Abs (current.speed == 0 ? 1e-6f : current.speed); }
 		}
-		public string playing { get { return isPlaying ? current.name : null; } }
+		internal string playing { get { return isPlaying ? current.name : null; } }
 		public bool Play () { return clips.Count > 0 && Play (clips [0].name); }
 		public bool Play (string name)
 		{
