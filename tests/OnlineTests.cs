@@ -124,6 +124,9 @@ public class OnlineTests
 		Assert.True (File.Exists (Path.Combine (Play.DataPath, "100.jpg")));
 		Assert.True (File.Exists (Path.Combine (Play.DataPath, "201.jpg")));
 		Assert.False (File.Exists (Path.Combine (Play.DataPath, "202.jpg")));
+		Play.Find ("FbMan").SendMessage ("OnGetScores", "120,Ann,7,90,Bob");
+		Assert.Single (fb.ScoresList);
+		Assert.Equal ("Ann", fb.ScoresList [0].username);
 
 		Play.Run ("tap FbLogoutBut");
 		Assert.Equal ("", fb.FbUserId);
