@@ -160,7 +160,7 @@ public static class Scenes
 	{
 		Cam ("Main Camera", 400);
 		GameObject go = Obj ("logo", 0, 0);
-		go.AddComponent<GUITexture> ().texture = Tex ("logo");
+		go.AddComponent<GUITexture> ();
 		logo l = go.AddComponent<logo> ();
 		l.speed = 0.01f;
 		l.levelId = 1;
@@ -169,7 +169,6 @@ public static class Scenes
 	static void OneButton (string name)
 	{
 		Cam ("Main Camera", 400);
-		Quad (Obj ("page", 0, 0, null, 5), name + "_page");
 		Button (name, 0, -300, 200, 80);
 		Sounds ();
 	}
@@ -407,7 +406,7 @@ public static class Scenes
 		GameObject climber = Falling ("ClimbEnemy", 8.5f, "enemy");
 		climber.AddComponent<ClimbControl> ().BanaObj = Engine.Prefab (banana);
 		exSpriteAnimation throwAnim = climber.AddComponent<exSpriteAnimation> ();
-		throwAnim.defaultAnimation = new exSpriteAnimClip { name = "throw", length = 0.4f };
+		throwAnim.defaultAnimation = new exSpriteAnimClip { length = 0.4f };
 		throwAnim.defaultAnimation.events.Add (new KeyValuePair<float, string> (0.3f, "StartPush"));
 		GameObject ninja = Falling ("ClimbEnemyNinja", -8.5f, "enemy");
 		ninja.AddComponent<climbingEnemy> ().Shuriken = Engine.Prefab (shuriken);
@@ -443,7 +442,7 @@ public static class Scenes
 				Gold g = coin.AddComponent<Gold> ();
 				g.GetPar = coinPar;
 				g.CoinSound = coinSound;
-				coin.AddComponent<exSpriteAnimation> ().defaultAnimation = new exSpriteAnimClip { name = "spin", length = 0.5f };
+				coin.AddComponent<exSpriteAnimation> ().defaultAnimation = new exSpriteAnimClip { length = 0.5f };
 				Rigidbody rb = coin.AddComponent<Rigidbody> ();
 				rb.useGravity = false;
 				rb.isKinematic = true;
@@ -562,7 +561,6 @@ public static class Scenes
 		fh.FuhoOneObj = RevivePanel ("FuhoOnePanel", "Fu_BuyButOne", "Fu_CancelBuy", "s_LifeButNo");
 		fh.GoldDis = Obj ("GoldDis", -6, 13);
 		fh.TotalGold = Obj ("TotalGold", 0, 0);
-		fh.TotalGoldTxt = Text ("TotalGoldTxt", fh.TotalGold.transform, 0, 0);
 		GameObject storePanel = Obj ("ManStore", 0, -15, null, -7);
 		StoreScript ss = storePanel.AddComponent<StoreScript> ();
 		ss.SheldTxt = Text ("SheldTxt", storePanel.transform, -6, -15);
@@ -593,9 +591,6 @@ public static class Scenes
 		pi.mat = indicator.renderer.material;
 		pi.target = new Vector3 (1, 1, 1);
 		pi.speed = 3;
-		powerDisplayer pd = Obj ("powerDisplayer", -8, 12).AddComponent<powerDisplayer> ();
-		pd.bird = Tex ("bird");
-		pd.shuriken = Tex ("shuriken");
-		pd.squirrel = Tex ("squirrel");
+		Obj ("powerDisplayer", -8, 12).AddComponent<powerDisplayer> ();
 	}
 }

@@ -16,7 +16,7 @@ public class EnemyTests
 	static void Still ()
 	{
 		Play.ToGameplay ();
-		Spawner.CancelInvoke ();
+		Play.StopSpawner ();
 		staticSpeed.scrollingSpeed = Vector3.zero;
 	}
 

@@ -9,7 +9,7 @@ public class FightTests
 	static void Run ()
 	{
 		Play.ToGameplay ();
-		Spawner.CancelInvoke ();
+		Play.StopSpawner ();
 		Play.Run ("wait 3");
 	}
 

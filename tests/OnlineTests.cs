@@ -94,7 +94,7 @@ public class OnlineTests
 	{
 		Play.Start ("MainMenu", "WWW_SERVER=" + Play.Server (), "FB_DATA=" + fb);
 		Play.Run ("wait 1", "tap GiftExitBut", "tap FbLoginBut", "wait 0.2", "tap PlayBut", "wait 0.1", "tap HelpStart", "wait 0.1");
-		Play.Get<GameController> ("GameController").CancelInvoke ();
+		Play.StopSpawner ();
 		Play.Run ("wait 3");
 		Play.Hit (Play.Get<GameController> ("GameController").treeobjects [0]);
 		Play.Run ("wait 2.1");

@@ -7,7 +7,7 @@ public class OverTests
 	static void Run ()
 	{
 		Play.ToGameplay ();
-		Play.Get<GameController> ("GameController").CancelInvoke ();
+		Play.StopSpawner ();
 		Play.Run ("wait 3");
 	}
 
@@ -146,7 +146,7 @@ public class OverTests
 
 		Application.LoadLevel ("gameplay");
 		Play.Run ("wait 0.1");
-		Play.Get<GameController> ("GameController").CancelInvoke ();
+		Play.StopSpawner ();
 		Play.Run ("wait 3");
 		Die ();
 		Play.Run ("tap Fu_CancelBuy", "wait 0.04");
@@ -155,7 +155,7 @@ public class OverTests
 		Play.Run ("tap AgainBut", "wait 0.1");
 		Assert.Equal ("gameplay", Application.loadedLevelName);
 		Assert.Null (Play.Find ("playAgainMenu(Clone)"));
-		Play.Get<GameController> ("GameController").CancelInvoke ();
+		Play.StopSpawner ();
 		Play.Run ("wait 3");
 		Die ();
 		Play.Run ("tap Fu_CancelBuy", "tap MenuBut", "wait 0.1");

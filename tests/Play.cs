@@ -101,6 +101,7 @@ public static class Play
 	}
 	public static int Count (string name) { return World.Objects ().FindAll (o => o.name == name).Count; }
 	public static string Sprite (string name) { exSprite s = Get<exSprite> (name); return s.atlas.names [s.index]; }
+	public static void StopSpawner () { World.invokes.RemoveAll (i => i.owner is GameController); }
 	public static player Player { get { return Get<player> ("player"); } }
 	public static ManageStore Store { get { return Get<ManageStore> ("StoreMan"); } }
 

@@ -44,7 +44,7 @@ public class RunTests
 	public void SpawnerPicksFromAllContentUpTo1000AndFromItsObjectsAbove ()
 	{
 		Play.ToGameplay ();
-		Spawner.CancelInvoke ();
+		Play.StopSpawner ();
 		for (int i = 0; i < 200; i++) {
 			Play.Call (Spawner, "createNew");
 		}
@@ -52,7 +52,7 @@ public class RunTests
 		Assert.Contains (Play.Children ("GameController"), n => n.StartsWith ("shieldPick") || n.StartsWith ("MagnetBao") || n.StartsWith ("DestroyPick"));
 
 		Play.ToGameplay ();
-		Spawner.CancelInvoke ();
+		Play.StopSpawner ();
 		scoreDisplayer.score = 1500;
 		for (int i = 0; i < 100; i++) {
 			Play.Call (Spawner, "createNew");
@@ -78,7 +78,7 @@ public class RunTests
 	{
 		Play.Start ("samples");
 		controlgame cg = Play.Get<controlgame> ("controlgame");
-		cg.CancelInvoke ();
+		World.invokes.RemoveAll (i => i.owner == cg);
 		System.Type types = typeof (controlgame).GetNestedType ("ContentType", System.Reflection.BindingFlags.NonPublic);
 		foreach (float score in new[] { 400f, 800f, 1200f }) {
 			scoreDisplayer.score = score;
@@ -97,7 +97,7 @@ public class RunTests
 	public void SceneryScrollsWrapsPulsesFadesSpinsAndVanishesOffScreen ()
 	{
 		Play.ToGameplay ();
-		Spawner.CancelInvoke ();
+		Play.StopSpawner ();
 		Transform cloud = Play.Find ("cloud").transform;
 		float backY = Play.Find ("background").transform.position.y;
 		Vector3 glow = Play.Find ("glow").transform.localScale;
@@ -137,7 +137,7 @@ public class RunTests
 		PlayerPrefs.SetInt ("gameplaybestScore", 100);
 		Application.LoadLevel ("gameplay");
 		Play.Run ("wait 0.1");
-		Spawner.CancelInvoke ();
+		Play.StopSpawner ();
 		foreach (int mark in new[] { 500, 1000, 3000, 5000, 7000, 10000 }) {
 			scoreDisplayer.score = mark + 1;
 			Play.Run ("wait 0.04");

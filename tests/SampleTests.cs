@@ -33,9 +33,9 @@ public class SampleTests
 		Play.Run ("wait 0.1");
 		Assert.True (mover.position.y > -8f);
 		Play.Run ("wait 2.6");
-		Assert.True (Vector3.Distance (new Vector3 (6, -8, 0), mover.position) < 0.1f);
+		Assert.True ((new Vector3 (6, -8, 0) - mover.position).magnitude < 0.1f);
 		Play.Run ("wait 5");
-		Assert.True (Vector3.Distance (new Vector3 (-6, -8, 0), mover.position) < 0.1f);
+		Assert.True ((new Vector3 (-6, -8, 0) - mover.position).magnitude < 0.1f);
 
 		Assert.Contains (GUI.lines, l => l.StartsWith ("iTween can spin"));
 		Play.Run ("tap http://itween");

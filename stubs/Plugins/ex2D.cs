@@ -28,7 +28,6 @@ namespace UnityEngine
 
 	public class exSpriteAnimClip
 	{
-		public string name;
 		public float length = 1f;
 		// Each event: the time into the clip, and the method called on the object then.
 		public List<KeyValuePair<float, string>> events = new List<KeyValuePair<float, string>> ();
@@ -45,8 +44,6 @@ namespace UnityEngine
 			playStart = Time.time;
 			lastTime = -1e-4f;
 		}
-
-		public bool isPlaying { get { return playStart >= 0; } }
 
 		void Update ()
 		{

@@ -479,7 +479,6 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static void AddScene (string name, Action build) { World.scenes.Add (new KeyValuePair<string, Action> (name, build)); }
-		public static IEnumerable<string> Scenes { get { return World.scenes.Select (s => s.Key); } }
 
 		public static void Boot (string scene, string dataPath)
 		{
@@ -490,7 +489,6 @@ namespace UnityEngine
 
 		public static void Frame () { World.Frame (); }
 		public static bool Quit { get { return World.quit; } }
-		public static IList<string> Errors { get { return World.errors; } }
 
 		// A prefab: kept out of the scene, only cloned.
 		public static GameObject Prefab (GameObject go)

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-		public override string ToString () { return string.Format ("({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -39,7 +38,6 @@ namespace UnityEngine
 		public override bool Equals (object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () ^ z.GetHashCode (); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDelta)
 		{
@@ -134,7 +132,6 @@ namespace UnityEngine
 		public static int seed { set { rng = new System.Random (value); } }
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
 		public static float Range (float min, float max) { return min + (float)rng.NextDouble () * (max - min); }
-		public static float value { get { return (float)rng.NextDouble (); } }
 	}
 
 	public struct Color

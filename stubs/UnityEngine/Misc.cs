@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Space, Escape, Return, Mouse0 }
+	public enum KeyCode { None, Space, Escape, Mouse0 }
 
 	public static class Input
 	{
@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && up; }
-		public static bool GetMouseButton (int button) { return button == 0 && held; }
 		public static bool GetKeyDown (KeyCode key) { return key == KeyCode.Mouse0 ? down : keysDown.Contains (key); }
 		public static bool GetKey (KeyCode key) { return key == KeyCode.Mouse0 ? held : keysDown.Contains (key); }
 	}
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return World.dataPath; } }
 		public static bool isEditor { get { return false; } }
 		public static string loadedLevelName { get { return World.levelName; } }
-		public static int loadedLevel { get { return World.scenes.FindIndex (s => s.Key == World.levelName); } }
 		public static void LoadLevel (int index) { World.pendingLevel = World.scenes [index].Key; }
 		public static void LoadLevel (string name)
 		{
@@ -106,7 +104,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool verbose = Environment.GetEnvironmentVariable ("UNITY_LOG") == "1";
+		static readonly bool verbose = Environment.GetEnvironmentVariable ("UNITY_LOG") == "1";
 		public static void Log (object message)
 		{
 			if (verbose) {

@@ -24,12 +24,10 @@ namespace UnityEngine
 		public static implicit operator bool (Object o) { return o != null; }
 		public override bool Equals (object o) { return ReferenceEquals (this, o); }
 		public override int GetHashCode () { return base.GetHashCode (); }
-		public override string ToString () { return name; }
 
 		public static void Destroy (Object o) { World.Destroy (o, 0f); }
 		public static void Destroy (Object o, float t) { World.Destroy (o, t); }
 		public static void DestroyObject (Object o) { World.Destroy (o, 0f); }
-		public static void DestroyObject (Object o, float t) { World.Destroy (o, t); }
 
 		public static void DontDestroyOnLoad (Object o)
 		{
@@ -150,14 +148,10 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-		public Camera camera { get { return gameObject.camera; } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return gameObject.GetComponent (type); }
 
@@ -180,7 +174,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		// Scripts copy their serialized (public) fields, as Unity does; private state starts anew.
+		// Scripts copy their public fields, as Unity does; private state starts anew.
 		internal override Component CopyTo (GameObject owner)
 		{
 			MonoBehaviour c = (MonoBehaviour)Activator.CreateInstance (GetType (), true);
@@ -188,7 +182,7 @@ namespace UnityEngine
 			c.enabled = enabled;
 			for (Type t = GetType (); t != typeof (MonoBehaviour); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsPublic || f.IsDefined (typeof (SerializeField), false)) {
+					if (f.IsPublic) {
 						f.SetValue (c, f.GetValue (this));
 					}
 				}
@@ -198,7 +192,6 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time) { World.AddInvoke (this, methodName, time, -1f); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { World.AddInvoke (this, methodName, time, repeatRate); }
-		public void CancelInvoke () { World.invokes.RemoveAll (i => i.owner == this); }
 		public Coroutine StartCoroutine (IEnumerator routine) { return World.StartCoroutine (this, routine); }
 		public Coroutine StartCoroutine (string methodName)
 		{
@@ -214,9 +207,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal int startFrame;
 	}
-
-	[AttributeUsage (AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 
 	[AttributeUsage (AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }

@@ -15,14 +15,13 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal override bool Bounds (out Vector3 min, out Vector3 max)
 		{
 			Vector3 s = transform.lossyScale;
 			Vector3 half = new Vector3 (Math.Abs (s.x * size.x), Math.Abs (s.y * size.y), Math.Abs (s.z * size.z)) * 0.5f;
-			Vector3 c = transform.TransformPoint (center);
+			Vector3 c = transform.position;
 			min = c - half;
 			max = c + half;
 			return true;
@@ -37,7 +36,7 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
-		public Vector3 velocity;
+		internal Vector3 velocity;
 
 		public void AddForce (Vector3 force, ForceMode mode)
 		{
@@ -67,7 +66,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -107,7 +105,6 @@ namespace UnityEngine
 					best = d;
 					hit.collider = c;
 					hit.distance = d;
-					hit.point = new Vector3 (ray.origin.x, ray.origin.y, min.z);
 				}
 			}
 			return hit.collider != null;

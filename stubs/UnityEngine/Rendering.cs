@@ -5,15 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width = 1, height = 1;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
 		internal byte[] bytes = new byte[0];
-		public Texture2D (int width, int height) { this.width = width; this.height = height; }
+		public Texture2D (int width, int height) { }
 	}
 
 	public class RenderTexture : Texture
@@ -57,7 +54,6 @@ namespace UnityEngine
 		public Material sharedMaterial;
 		internal bool visible;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		public bool isVisible { get { return visible; } }
 
 		// The first access makes the object's own copy, as Unity does.
 		public Material material {
@@ -94,7 +90,6 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Texture texture;
 		public Rect pixelInset;
 		public Color color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 	}
@@ -109,7 +104,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 16.67f;
 		internal RenderTexture image;
 
