@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		internal static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>> ();
 		internal static readonly Queue<string[]> phoneMessages = new Queue<string[]> ();
-		internal static readonly List<string> errors = new List<string> ();
 		internal static string levelName = string.Empty, pendingLevel, dataPath = "save";
 		internal static bool quit, loading;
 		internal static int frame;
@@ -95,9 +94,7 @@ namespace UnityEngine
 					StartCoroutine ((MonoBehaviour)target, (IEnumerator)r);
 				}
 			} catch (TargetInvocationException e) {
-				string text = target.GetType ().Name + "." + name + ": " + e.InnerException;
-				errors.Add (text);
-				Debug.LogError (text);
+				Debug.LogError (target.GetType ().Name + "." + name + ": " + e.InnerException);
 			}
 			return true;
 		}
@@ -126,7 +123,6 @@ namespace UnityEngine
 					coroutines.Add (c);
 				}
 			} catch (Exception e) {
-				errors.Add (e.ToString ());
 				Debug.LogError (e);
 			}
 			return c;
@@ -425,7 +421,6 @@ namespace UnityEngine
 				try {
 					alive = alive && c.routine.MoveNext ();
 				} catch (Exception e) {
-					errors.Add (e.ToString ());
 					Debug.LogError (e);
 					alive = false;
 				}
@@ -460,7 +455,6 @@ namespace UnityEngine
 			coroutines.Clear ();
 			doomed.Clear ();
 			phoneMessages.Clear ();
-			errors.Clear ();
 			pendingLevel = null;
 			levelName = string.Empty;
 			quit = false;
