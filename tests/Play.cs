@@ -44,7 +44,14 @@ public static class Play
 			MethodInfo main = Assembly.Load ("WebStub").GetType ("WebStub").GetMethod ("Main", BindingFlags.Static | BindingFlags.NonPublic);
 			new Thread (() => main.Invoke (null, new object[] { new[] { port.ToString (), WebRoot } })) { IsBackground = true }.Start ();
 			server = "http://127.0.0.1:" + port;
-			Thread.Sleep (300);
+			for (int i = 0; i < 50; i++) {
+				try {
+					new TcpClient ("127.0.0.1", port).Close ();
+					break;
+				} catch (SocketException) {
+					Thread.Sleep (100);
+				}
+			}
 		}
 		return server;
 	}
