@@ -45,7 +45,7 @@ public class FightTests
 		Meet (Spawner.baowuobjects [0]);
 		Assert.NotNull (Play.Find ("shield"));
 		Play.Run ("wait 0.5");
-		Assert.NotEqual (0f, Play.Find ("shield").transform.eulerAngles.z);
+		Assert.NotEqual (0f, Play.Find ("shield").transform.rotation.eulerAngles.z);
 		Assert.Equal (Play.Find ("player").transform.position, Play.Find ("shield").transform.position);
 		Meet (Spawner.treeobjects [0]);
 		Assert.Equal (1, player.health);

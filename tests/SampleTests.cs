@@ -27,9 +27,9 @@ public class SampleTests
 		Transform mover = Play.Find ("MoveSample").transform;
 		Transform tilt = Play.Find ("RotateSample").transform;
 		Play.Run ("wait 1.4");
-		Assert.InRange (tilt.eulerAngles.x, 29f, 31f);
+		Assert.InRange (tilt.rotation.eulerAngles.x, 29f, 31f);
 		Play.Run ("wait 1");
-		Assert.True (tilt.eulerAngles.x < 1f || tilt.eulerAngles.x > 359f);
+		Assert.True (tilt.rotation.eulerAngles.x < 1f || tilt.rotation.eulerAngles.x > 359f);
 		Play.Run ("wait 0.1");
 		Assert.True (mover.position.y > -8f);
 		Play.Run ("wait 2.6");

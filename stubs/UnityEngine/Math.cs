@@ -33,10 +33,6 @@ namespace UnityEngine
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
-		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
-		public override bool Equals (object o) { return o is Vector3 && this == (Vector3)o; }
-		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () ^ z.GetHashCode (); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDelta)
