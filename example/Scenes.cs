@@ -388,9 +388,11 @@ public static class Scenes
 		// The spawner and what it sends down the walls.
 		GameObject gcObj = Obj ("GameController", 0, 0);
 		GameController gc = gcObj.AddComponent<GameController> ();
-		GameObject tree = Falling ("treeEnemy", -8.5f, "enemy");
+		GameObject tree = Falling ("treeEnemy", -9.5f, "enemy");
 		tree.AddComponent<treeTranslate> ();
-		GameObject wolfGroup = Obj ("wolfGroup", 0, 25);
+		GameObject treeRight = Falling ("treeEnemy", 9.5f, "enemy");
+		treeRight.AddComponent<treeTranslate> ();
+		GameObject wolfGroup = Quad (Obj ("wolfGroup", 0, 25), "wolfGroup");
 		wolfGroup.AddComponent<treeTranslate> ();
 		GameObject wolf = Falling ("squarilEnemy", 0, "enemy");
 		wolf.transform.parent = wolfGroup.transform;
@@ -403,12 +405,12 @@ public static class Scenes
 		shuriken.AddComponent<shurikenEnemy> ();
 		GameObject banana = Falling ("ninjaShurikenBanana", 0, "enemy");
 		banana.AddComponent<bananaenemy> ();
-		GameObject climber = Falling ("ClimbEnemy", 8.5f, "enemy");
+		GameObject climber = Falling ("ClimbEnemy", 9.5f, "enemy");
 		climber.AddComponent<ClimbControl> ().BanaObj = Engine.Prefab (banana);
 		exSpriteAnimation throwAnim = climber.AddComponent<exSpriteAnimation> ();
 		throwAnim.defaultAnimation = new exSpriteAnimClip { length = 0.4f };
 		throwAnim.defaultAnimation.events.Add (new KeyValuePair<float, string> (0.3f, "StartPush"));
-		GameObject ninja = Falling ("ClimbEnemyNinja", -8.5f, "enemy");
+		GameObject ninja = Falling ("ClimbEnemyNinja", -9.5f, "enemy");
 		ninja.AddComponent<climbingEnemy> ().Shuriken = Engine.Prefab (shuriken);
 
 		GameObject hawk = Falling ("beeEnemy", 6, "enemy");
@@ -416,12 +418,12 @@ public static class Scenes
 		hawk.AddComponent<flyEnemyc> ();
 		hawk.AddComponent<beeEnemy> ();
 
-		GameObject shield = Falling ("shieldPick", -8.5f);
+		GameObject shield = Falling ("shieldPick", -9.5f);
 		shield.AddComponent<treeTranslate> ();
-		GameObject magnet = Falling ("MagnetBao", 8.5f);
+		GameObject magnet = Falling ("MagnetBao", 9.5f);
 		magnet.AddComponent<MagnetBao> ().GetPar = Effect ("magnetSpark");
-		Obj ("mess", 8.5f, 25, magnet.transform);
-		GameObject thunder = Falling ("DestroyPick", 0);
+		Obj ("mess", 9.5f, 25, magnet.transform);
+		GameObject thunder = Falling ("DestroyPick", 9.5f);
 		thunder.AddComponent<treeTranslate> ();
 
 		GameObject coinPar = Obj ("coinPar", 0, 0);
@@ -430,9 +432,9 @@ public static class Scenes
 		GameObject coinSound = Obj ("coinSound", 0, 0);
 		coinSound.AddComponent<AudioSource> ();
 		Engine.Prefab (coinSound);
-		GameObject line = Obj ("GoldLine", 0, 25);
+		GameObject line = Obj ("GoldLine", -8, 25);
 		line.AddComponent<GoldType> ();
-		GameObject block = Obj ("GoldBlock", 0, 25);
+		GameObject block = Obj ("GoldBlock", 8, 25);
 		block.AddComponent<GoldType> ();
 		for (int i = 0; i < 4; i++) {
 			foreach (GameObject group in new[] { line, block }) {
@@ -448,21 +450,26 @@ public static class Scenes
 				rb.isKinematic = true;
 			}
 		}
-		gc.treeobjects = new[] { Engine.Prefab (tree) };
+		gc.treeobjects = new[] { Engine.Prefab (tree), Engine.Prefab (treeRight) };
 		gc.wolfobjects = new[] { Engine.Prefab (wolfGroup) };
 		gc.monkeyobjects = new[] { Engine.Prefab (climber), Engine.Prefab (ninja) };
 		gc.yingobjects = new[] { Engine.Prefab (hawk) };
 		gc.baowuobjects = new[] { Engine.Prefab (shield), Engine.Prefab (magnet), Engine.Prefab (thunder) };
-		gc.objects = new[] { tree, wolfGroup, climber, ninja, hawk };
+		gc.objects = new[] { tree, treeRight, wolfGroup, climber, ninja, hawk };
 		gc.GoldType = new[] { Engine.Prefab (line), Engine.Prefab (block) };
 
-		// The runner. Its box spans both walls, so whatever comes down meets it.
-		GameObject p = Quad (Obj ("player", -8.5f, -8, null, -5), "run0");
+		// The runner, on the left wall; the jumps take it to the other wall, a power ends on the right one.
+		GameObject p = Quad (Obj ("player", -9.5f, -8, null, -5), "run0");
 		p.transform.localScale = new Vector3 (6, -6, 0.3f);
-		Box (p, 40f / 6, 0.5f, true);
+		Box (p, 1, 1, true);
 		p.AddComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeAll;
-		Clips (p, "leftToRightJump", 0.4f, "rightToLeftJump", 0.4f, "powerAnimation1", 0.5f, "powerAnimation2", 0.5f,
-			"powerAnimation3", 0.5f, "leftToDie", 1f, "rightToDie", 1f);
+		Animation clips = Clips (p, "leftToDie", 1f, "rightToDie", 1f);
+		Vector3 left = new Vector3 (-9.5f, -8, -5), right = new Vector3 (9.5f, -8, -5);
+		Engine.AddClip (clips, "leftToRightJump", 0.4f, right);
+		Engine.AddClip (clips, "rightToLeftJump", 0.4f, left);
+		for (int i = 1; i <= 3; i++) {
+			Engine.AddClip (clips, "powerAnimation" + i, 0.5f, right);
+		}
 		player pl = p.AddComponent<player> ();
 		pl.animSpeed = 1;
 		pl.runAnimationTextureSpeed = 10;
@@ -484,14 +491,16 @@ public static class Scenes
 		pl.nadopar = Obj ("nadopar", 0, 0, p.transform);
 		pl.DestroyPar = Obj ("DestroyPar", 0, 0, p.transform);
 		pl.DestroyDisPar = Obj ("DestroyDisPar", 0, 0);
+		pl.DestroyDisPar.SetActive (false);
 		pl.MagnetPar = Obj ("MagnetPar", 0, 0, p.transform);
+		pl.MagnetPar.SetActive (false);
 		pl.ParLightStrike = Obj ("ParLightStrike", 0, 0);
-		GameObject shieldObj = Quad (Obj ("shield", -8.5f, -8, p.transform, -6), "shield");
+		GameObject shieldObj = Quad (Obj ("shield", -9.5f, -8, p.transform, -6), "shield");
 		shieldObj.AddComponent<shildrotate> ();
 		shieldObj.AddComponent<shieldPosition> ().target = p.transform;
 		shieldObj.SetActive (false);
 		pl.shiledObj = shieldObj;
-		pl.DustObj = Obj ("dust", -8.5f, -9, p.transform);
+		pl.DustObj = Obj ("dust", -9.5f, -9, p.transform);
 		pl.DustObj.AddComponent<ParticleEmitter> ();
 		pl.particleEfects = new[] { Effect ("treeBurst"), Effect ("animalBurst"), Effect ("fx2"), Effect ("fx3"), Effect ("deathBurst"), Effect ("jumpDust") };
 		exAtlas items = new exAtlas ("s_items_hawk", "s_items_gorilla", "s_items_wolf");

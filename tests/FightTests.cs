@@ -19,6 +19,18 @@ public class FightTests
 	public void EnemyKillsOnTheWallButNotWhileJumpingUnlessATreeOrClimber ()
 	{
 		Run ();
+		Object.Instantiate (Spawner.treeobjects [1]);
+		Play.Run ("wait 1.5");
+		Assert.Equal (1, player.health);
+		GameObject hawk = (GameObject)Object.Instantiate (Spawner.yingobjects [0], new Vector3 (0, -8, -5), Quaternion.identity);
+		Play.Run ("key Space", "wait 0.5");
+		Assert.True (hawk == null);
+		Assert.Equal (1, player.health);
+		Object.Instantiate (Spawner.treeobjects [1]);
+		Play.Run ("wait 1.5");
+		Assert.Equal (0, player.health);
+
+		Run ();
 		Play.Run ("key Space");
 		Meet (Spawner.wolfobjects [0]);
 		Assert.Equal (1, player.health);
@@ -107,12 +119,14 @@ public class FightTests
 		Run ();
 		GameObject line = Play.Hit (Spawner.GoldType [0]);
 		Play.Run ("wait 0.04");
-		Assert.Equal ("1", Play.Get<TextMesh> ("GoldNum").text);
-		Assert.Equal (1, Play.Store.GetGoldCount ());
+		Assert.Equal ("2", Play.Get<TextMesh> ("GoldNum").text);
+		Assert.Equal (2, Play.Store.GetGoldCount ());
 		Assert.False (line.transform.GetChild (0).renderer.enabled);
 		Assert.NotNull (Play.Find ("coinPar(Clone)"));
 		Assert.NotNull (Play.Find ("coinSound(Clone)"));
 
+		Assert.Null (Play.Find ("MagnetPar"));
+		Assert.Null (Play.Find ("DestroyDisPar"));
 		Meet (Spawner.baowuobjects [1]);
 		Assert.NotNull (Play.Find ("MagnetPar"));
 		Assert.Null (Play.Find ("mess"));

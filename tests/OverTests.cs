@@ -132,16 +132,16 @@ public class OverTests
 		Die ();
 		scoreDisplayer.score = 120.6f;
 		Play.Run ("tap Fu_CancelBuy", "wait 0.04");
-		Assert.Equal ("140", Play.Get<TextMesh> ("bestScore").text);
+		Assert.Equal ("150", Play.Get<TextMesh> ("bestScore").text);
 		Assert.Equal ("120", Play.Get<TextMesh> ("currentScore").text);
-		Assert.Equal ("2", Play.Get<TextMesh> ("gold").text);
-		Assert.Equal ("140", Play.Get<TextMesh> ("total").text);
-		Assert.Equal (140, PlayerPrefs.GetInt ("gameplaybestScore"));
+		Assert.Equal ("3", Play.Get<TextMesh> ("gold").text);
+		Assert.Equal ("150", Play.Get<TextMesh> ("total").text);
+		Assert.Equal (150, PlayerPrefs.GetInt ("gameplaybestScore"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Wolf_Sheld"));
 
 		Play.Run ("tap leader", "wait 0.1");
 		Assert.Equal ("highScores", Application.loadedLevelName);
-		Assert.Equal (140f, PlayerPrefs.GetFloat ("bestScore"));
+		Assert.Equal (150f, PlayerPrefs.GetFloat ("bestScore"));
 		Assert.Equal (121f, PlayerPrefs.GetFloat ("score"));
 
 		Application.LoadLevel ("gameplay");
@@ -150,8 +150,8 @@ public class OverTests
 		Play.Run ("wait 3");
 		Die ();
 		Play.Run ("tap Fu_CancelBuy", "wait 0.04");
-		Assert.Equal ("140", Play.Get<TextMesh> ("bestScore").text);
-		Assert.NotEqual ("140", Play.Get<TextMesh> ("total").text);
+		Assert.Equal ("150", Play.Get<TextMesh> ("bestScore").text);
+		Assert.NotEqual ("150", Play.Get<TextMesh> ("total").text);
 		Play.Run ("tap AgainBut", "wait 0.1");
 		Assert.Equal ("gameplay", Application.loadedLevelName);
 		Assert.Null (Play.Find ("playAgainMenu(Clone)"));

@@ -12,19 +12,23 @@ public class RunTests
 		Play.ToGameplay ();
 		player p = Play.Player;
 		Assert.True (p.isLeft);
-		Play.Run ("key Space");
+		Play.Run ("key Space", "wait 0.2");
 		Assert.False (p.isLeft);
 		Assert.Equal ("leftToRightJump", p.animation.playing);
+		Assert.InRange (p.transform.position.x, -8f, 8f);
+		Assert.StartsWith ("jump", p.renderer.material.mainTexture.name);
 		Play.Run ("key Space");
 		Assert.False (p.isLeft);
 		Assert.False (Play.Get<ParticleEmitter> ("dust").emit);
 		Play.Run ("wait 0.5");
 		Assert.True (Play.Get<ParticleEmitter> ("dust").emit);
+		Assert.Equal (9.5f, p.transform.position.x);
+		Assert.StartsWith ("run", p.renderer.material.mainTexture.name);
 		Play.Run ("tap ShildBut");
 		Assert.False (p.isLeft);
-		Play.Run ("tap 240 500");
+		Play.Run ("tap 240 500", "wait 0.5");
 		Assert.True (p.isLeft);
-		Assert.Equal ("rightToLeftJump", p.animation.playing);
+		Assert.Equal (-9.5f, p.transform.position.x);
 		Assert.Equal (6f, p.transform.localScale.x);
 	}
 
@@ -104,6 +108,7 @@ public class RunTests
 		Quaternion sun = Play.Find ("sun").transform.rotation;
 		GameObject tree = Play.Hit (Spawner.treeobjects [0]);
 		tree.transform.position = new Vector3 (8.5f, 10, -5);
+		GameObject wolves = (GameObject)Object.Instantiate (Spawner.wolfobjects [0]);
 		Play.Run ("wait 1.5");
 		Assert.NotEqual (backY, Play.Find ("background").transform.position.y);
 		Assert.NotEqual (glow, Play.Find ("glow").transform.localScale);
@@ -112,6 +117,7 @@ public class RunTests
 		Assert.True (Play.Find ("bound0").renderer.material.values.ContainsKey ("_MainTex_Offset"));
 		Assert.True (Play.Find ("powerIndicator").renderer.material.values.ContainsKey ("_MainTex_Offset"));
 		Assert.True (tree == null);
+		Assert.True (wolves == null);
 		Play.Run ("wait 12");
 		Assert.InRange (cloud.position.x, -18f, 18f);
 

@@ -428,6 +428,11 @@ namespace UnityEngine
 					coroutines.Remove (c);
 				}
 			}
+			foreach (GameObject go in Objects ()) {
+				if (go.activeInHierarchy && go.animation != null) {
+					go.animation.Move ();
+				}
+			}
 			Pass ("LateUpdate", true);
 			Visibility ();
 			RenderImages ();
@@ -495,9 +500,9 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static void AddClip (Animation animation, string name, float length)
+		public static void AddClip (Animation animation, string name, float length, Vector3? motion = null)
 		{
-			animation.clips.Add (new AnimationState { name = name, length = length });
+			animation.clips.Add (new AnimationState { name = name, length = length, motion = motion });
 		}
 
 		public static void Pointer (float x, float y, bool down, bool up)

@@ -132,20 +132,26 @@ namespace UnityEngine
 		public string name;
 		public float length = 1f;
 		public float speed = 1f;
+		internal Vector3? motion;
 	}
 
-	// Clips have a name and a length set by the scene; a clip plays for length/speed seconds.
+	// Clips have a name and a length set by the scene; a clip plays for length/speed seconds. A clip
+	// with a motion moves its object in a straight line, from where it stood when the clip started
+	// to the motion's local position at the clip's end.
 	public class Animation : Behaviour
 	{
 		internal List<AnimationState> clips = new List<AnimationState> ();
 		AnimationState current;
 		float startTime;
+		Vector3 from;
+		bool moving;
 
 		internal override Component CopyTo (GameObject owner)
 		{
 			Animation a = (Animation)base.CopyTo (owner);
-			a.clips = clips.ConvertAll (c => new AnimationState { name = c.name, length = c.length, speed = c.speed });
+			a.clips = clips.ConvertAll (c => new AnimationState { name = c.name, length = c.length, speed = c.speed, motion = c.motion });
 			a.current = null;
+			a.moving = false;
 			return a;
 		}
 
@@ -159,7 +165,18 @@ namespace UnityEngine
 		{
 			current = this [name];
 			startTime = Time.time;
+			from = transform.localPosition;
+			moving = current != null && current.motion != null;
 			return current != null;
+		}
+
+		internal void Move ()
+		{
+			if (moving) {
+				float t = Math.Min (1f, (Time.time - startTime) * Math.Abs (current.speed) / current.length);
+				transform.localPosition = Vector3.Lerp (from, current.motion.Value, t);
+				moving = t < 1f;
+			}
 		}
 	}
 
