@@ -121,10 +121,10 @@ public static class Scenes
 		return b;
 	}
 
-	static MoMenuBut GiftButton (string name, float x, float y, Transform parent, string sprite)
+	static MoMenuBut GiftButton (string name, float x, float y, Transform parent, string sprite, float scale)
 	{
 		GameObject go = Obj (name, x, y, parent, parent.position.z);
-		Box (go, 120, 60);
+		Box (go, 120 * scale, 60 * scale);
 		Sprite (go, ui, sprite + "_up");
 		MoMenuBut b = go.AddComponent<MoMenuBut> ();
 		b.upName = sprite + "_up";
@@ -143,9 +143,24 @@ public static class Scenes
 		g.shieldCount = Sprite (Obj ("shieldCount", -50 * scale, 0, pack.transform), gifts, "1y");
 		g.thunderCount = Sprite (Obj ("thunderCount", 50 * scale, 0, pack.transform), gifts, "1y");
 		g.costRMB = Sprite (Obj ("costRMB", 0, -50 * scale, pack.transform), gifts, "2");
-		GiftButton ("GiftGetBut" + suffix, -60 * scale, -120 * scale, pack.transform, "GiftGet");
-		GiftButton ("GiftExitBut" + suffix, 150 * scale, 150 * scale, pack.transform, "GiftExit");
+		GiftButton ("GiftGetBut" + suffix, -60 * scale, -120 * scale, pack.transform, "GiftGet", scale);
+		GiftButton ("GiftExitBut" + suffix, 150 * scale, 150 * scale, pack.transform, "GiftExit", scale);
 		return Engine.Prefab (pack);
+	}
+
+	// The gift button: GiftMenu opens the pack at zPos on button layer 2.
+	static GameObject GiftMenuButton (float x, float y, float z, float w, float h, GameObject pack, float zPos)
+	{
+		GameObject gift = Obj ("GiftBut", x, y, null, z);
+		gift.layer = 9;
+		Box (gift, w, h);
+		Sprite (gift, ui, "GiftBut_up");
+		GiftMenu gm = gift.AddComponent<GiftMenu> ();
+		gm.upName = "GiftBut_up";
+		gm.downName = "GiftBut_down";
+		gm.zPos = zPos;
+		gm.GiftPack = pack;
+		return gift;
 	}
 
 	static void Sounds ()
@@ -178,6 +193,17 @@ public static class Scenes
 		Camera cam = Cam ("Main Camera", 400);
 		StartGame sg = cam.gameObject.AddComponent<StartGame> ();
 		cam.gameObject.AddComponent<gamead> ();
+		// The store panel, on the uiCam's layer 8, after the camera whose StartGame makes StoreMan.
+		Cam ("uiCam", 400, false);
+		GameObject storePanel = Obj ("ManStore", 170, 0);
+		StoreScript ss = storePanel.AddComponent<StoreScript> ();
+		ss.SheldTxt = Text ("SheldTxt", storePanel.transform, 150, 100);
+		ss.ThunderTxt = Text ("ThunderTxt", storePanel.transform, 150, 10);
+		ss.LevelSheldTxt = Text ("LevelSheldTxt", storePanel.transform, 190, 100);
+		ss.LevelThunderTxt = Text ("LevelThunderTxt", storePanel.transform, 190, 10);
+		UiButton ("s_ButBuy1", 170, 60, storePanel.transform, 1, 100, 60);
+		UiButton ("s_ButBuy2", 170, -30, storePanel.transform, 1, 100, 60);
+		UiButton ("s_ButGo", 170, -120, storePanel.transform, 1, 100, 60);
 		sg.PlayObj = Button ("PlayBut", -300, 150, 160, 70).gameObject;
 		sg.HelpObj = Button ("HelpBut", 300, 60, 160, 70).gameObject;
 		sg.AboutObj = Button ("AboutBut", -300, -30, 160, 70).gameObject;
@@ -188,7 +214,9 @@ public static class Scenes
 		Button ("SubmitBut", 60, 330, 110, 60);
 		Button ("FbLoginBut", 180, 330, 110, 60);
 		Button ("FbLogoutBut", 180, 260, 110, 60);
-		sg.GiftBut = Button ("GiftBut", -400, -330, 110, 60).gameObject;
+		sg.GiftPack = GiftPack ("GiftPack", "", 1f);
+		sg.GiftBut = GiftMenuButton (-400, -330, 0, 110, 60, sg.GiftPack, -5);
+		sg.GiftBut.GetComponent<GiftMenu> ().bShake = false;
 
 		GameObject sound = Obj ("SoundBut", 0, -330);
 		sound.layer = 9;
@@ -207,7 +235,6 @@ public static class Scenes
 		GameObject billing = Obj ("MMObj", 0, 0);
 		billing.AddComponent<MMScript> ();
 		sg.MMObj = Engine.Prefab (billing);
-		sg.GiftPack = GiftPack ("GiftPack", "", 1f);
 
 		if (GameObject.Find ("FbMan") == null) {
 			Obj ("FbMan", 0, 0).AddComponent<FbFun> ();
@@ -273,6 +300,9 @@ public static class Scenes
 		Obj ("soundOnSign", 0, -12, hidden.transform);
 		Obj ("soundOffSign", 0, -12, hidden.transform);
 		Obj ("keeper", 0, 0).AddComponent<dontdestroy> ();
+		if (GameObject.Find ("StoreMan") == null) {
+			Obj ("StoreMan", 0, 0).AddComponent<ManageStore> ();
+		}
 	}
 
 	static GameObject Mover (string name, float x, float y)
@@ -360,11 +390,11 @@ public static class Scenes
 		return panel;
 	}
 
-	static UiBut UiButton (string name, float x, float y, Transform parent, int buttonLay)
+	static UiBut UiButton (string name, float x, float y, Transform parent, int buttonLay, float w = 4, float h = 2)
 	{
 		GameObject go = Obj (name, x, y, parent, parent == null ? -7 : parent.position.z);
 		go.layer = 8;
-		Box (go, 4, 2);
+		Box (go, w, h);
 		Sprite (go, ui, "Button_up");
 		UiBut b = go.AddComponent<UiBut> ();
 		b.upName = "Button_up";
@@ -531,16 +561,7 @@ public static class Scenes
 		Button ("PMenuBut", 0, -4, 6, 2, pause.transform, 3);
 		pause.SetActive (false);
 		pl.PauseMenu = pause;
-		GameObject gift = Obj ("GiftBut", 4, 15, null, -8);
-		gift.layer = 9;
-		Box (gift, 3, 2);
-		Sprite (gift, ui, "GiftBut_up");
-		GiftMenu gm = gift.AddComponent<GiftMenu> ();
-		gm.upName = "GiftBut_up";
-		gm.downName = "GiftBut_down";
-		gm.zPos = -9;
-		gm.GiftPack = GiftPack ("GiftPackSce", "Sce", 0.05f);
-		pl.GiftBut = gift;
+		pl.GiftBut = GiftMenuButton (-2, 15, -8, 3, 2, GiftPack ("GiftPackSce", "Sce", 0.05f), -9);
 		pl.playAgainMenu = PlayAgainMenu ();
 		GameObject rate = Obj ("RatePanel", 0, 0, null, -8);
 		Button ("yesbutton", -3, 0, 4, 2, rate.transform, 3);
@@ -564,21 +585,12 @@ public static class Scenes
 		sd.backObj = Obj ("scoreBack", 0, 14, null, -7);
 		sd.incrementSpeed = 30;
 
-		// The revive offer and the store panel.
+		// The revive offer.
 		fuhuo fh = Obj ("SceStore", 0, 0).AddComponent<fuhuo> ();
 		fh.FuhoObj = RevivePanel ("FuhoPanel", "Fu_BuyButLarge", "Fu_CancelBuy");
 		fh.FuhoOneObj = RevivePanel ("FuhoOnePanel", "Fu_BuyButOne", "Fu_CancelBuy", "s_LifeButNo");
 		fh.GoldDis = Obj ("GoldDis", -6, 13);
 		fh.TotalGold = Obj ("TotalGold", 0, 0);
-		GameObject storePanel = Obj ("ManStore", 0, -15, null, -7);
-		StoreScript ss = storePanel.AddComponent<StoreScript> ();
-		ss.SheldTxt = Text ("SheldTxt", storePanel.transform, -6, -15);
-		ss.ThunderTxt = Text ("ThunderTxt", storePanel.transform, -2, -15);
-		ss.LevelSheldTxt = Text ("LevelSheldTxt", storePanel.transform, -6, -16);
-		ss.LevelThunderTxt = Text ("LevelThunderTxt", storePanel.transform, -2, -16);
-		UiButton ("s_ButBuy1", -8, -15, storePanel.transform, 1);
-		UiButton ("s_ButBuy2", -4, -15, storePanel.transform, 1);
-		UiButton ("s_ButGo", 0, -15, storePanel.transform, 1);
 
 		// The scenery of a run.
 		GameObject back = Quad (Obj ("background", 0, 0, null, 8), "sky");

@@ -17,6 +17,6 @@ public class GoldType : MonoBehaviour {
 		{
 			return;
 		}
-		transform.Translate(staticSpeed.scrollingSpeed * Time.deltaTime);
+		transform.Translate(staticSpeed.scrollingSpeed * Time.deltaTime, Space.World);
 	}
 }

@@ -91,15 +91,29 @@ public class MenuTests
 	public void PhoneButtonsCallTheActivityAndExitEndsTheRun ()
 	{
 		Menu ();
-		Play.Run ("tap MoreBut", "tap ShareBut", "tap ScoreBut", "tap SubmitBut", "tap GiftBut");
+		Play.Run ("tap MoreBut", "tap ShareBut", "tap ScoreBut", "tap SubmitBut", "tap ExitBut");
 		Assert.Contains ("more games", Play.Output.ToString ());
 		Assert.Contains ("share app", Play.Output.ToString ());
 		Assert.Contains ("show leaderboard", Play.Output.ToString ());
 		Assert.Contains ("submit score 0", Play.Output.ToString ());
-		Assert.NotNull (Play.Find ("GiftPack"));
-		Play.Run ("tap GiftExitBut", "tap ExitBut");
 		Assert.Contains ("phone: exit", Play.Output.ToString ());
 		Assert.True (Engine.Quit);
+	}
+
+	[Fact]
+	public void GiftButtonOpensAPackOverTheMenuWhoseGetBuysTheShownGift ()
+	{
+		Menu ();
+		Play.Run ("tap GiftBut", "tap AboutBut", "wait 0.1");
+		Assert.NotNull (Play.Find ("GiftPack"));
+		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		Play.Run ("tap GiftExitBut");
+		Assert.Null (Play.Find ("GiftPack"));
+		Assert.Equal (1, Play.Store.GetButLay ());
+		Play.Run ("tap GiftBut", "tap GiftGetBut", "wait 0.04");
+		int gift = RandomGift.whichGift;
+		Assert.EndsWith ("billing " + (gift == 1 ? 1 : gift + 4).ToString ("000"), Play.Output.ToString ().Trim ());
+		Assert.Null (Play.Find ("GiftPack"));
 	}
 
 	[Fact]
@@ -110,8 +124,9 @@ public class MenuTests
 		Assert.Contains ("open url http://games.example/more", Play.Output.ToString ());
 		Play.Run ("down play");
 		Assert.Equal ("loading", Play.Find ("play").renderer.sharedMaterial.mainTexture.name);
-		Play.Run ("up play");
+		Play.Run ("up play", "wait 0.5", "key Space");
 		Assert.Equal ("gameplay", Application.loadedLevelName);
+		Assert.False (Play.Player.isLeft);
 
 		Play.Start ("samples");
 		Play.Run ("tap exit");

@@ -90,10 +90,10 @@ public class OnlineTests
 		return file;
 	}
 
-	static void GameOver (string fb, int score)
+	static void GameOver (string fb, int score, string logout = "wait 0")
 	{
 		Play.Start ("MainMenu", "WWW_SERVER=" + Play.Server (), "FB_DATA=" + fb);
-		Play.Run ("wait 1", "tap GiftExitBut", "tap FbLoginBut", "wait 0.2", "tap PlayBut", "wait 0.1", "tap HelpStart", "wait 0.1");
+		Play.Run ("wait 1", "tap GiftExitBut", "tap FbLoginBut", "wait 0.2", logout, "tap PlayBut", "wait 0.1", "tap HelpStart", "wait 0.1");
 		Play.StopSpawner ();
 		Play.Run ("wait 3");
 		Play.Hit (Play.Get<GameController> ("GameController").treeobjects [0]);
@@ -146,6 +146,10 @@ public class OnlineTests
 		Assert.Equal ("jpeg100", System.Text.Encoding.UTF8.GetString (((Texture2D)Play.Find ("Item1").transform.FindChild ("ProfilePic").renderer.material.mainTexture).bytes));
 
 		GameOver (Path.Combine (Play.WebRoot, "nobody.txt"), 10);
+		Assert.NotNull (Play.Find ("LoginBut"));
+		Assert.Null (Play.Find ("Item1"));
+
+		GameOver (Friends (2), 10, "tap FbLogoutBut");
 		Assert.NotNull (Play.Find ("LoginBut"));
 		Assert.Null (Play.Find ("Item1"));
 	}

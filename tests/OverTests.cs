@@ -48,13 +48,18 @@ public class OverTests
 	public void GiftButtonInTheRunPausesAndOpensThePack ()
 	{
 		Run ();
+		GameObject gift = Play.Find ("GiftBut");
+		Vector3 rest = Play.Field<Vector3> (gift.GetComponent<iTween> (), "from");
+		iTween.Stop (gift);
+		gift.transform.position = rest + new Vector3 (4, 0, 0);
 		Play.Run ("tap GiftBut");
 		Assert.NotNull (Play.Find ("GiftPack"));
 		Assert.NotNull (Play.Find ("PauseMenu"));
 		Assert.Equal (2, Play.Store.GetButLay ());
-		Play.Run ("tap GiftExitButSce", "wait 0.04");
+		Play.Run ("tap 240 400", "tap GiftExitButSce", "wait 0.04");
 		Assert.Null (Play.Find ("GiftPack"));
 		Assert.Equal (3, Play.Store.GetButLay ());
+		Assert.DoesNotContain ("billing", Play.Output.ToString ());
 	}
 
 	[Fact]

@@ -128,6 +128,12 @@ public class RunTests
 		}
 		Play.Run ("wait 0.1");
 		Assert.True (gold == null);
+		GameObject turned = Play.Hit (Spawner.GoldType [1]);
+		turned.transform.position = new Vector3 (8, 25, 0);
+		turned.transform.localEulerAngles = new Vector3 (0, 0, 90);
+		Play.Run ("wait 0.5");
+		Assert.Equal (8f, turned.transform.position.x, 1);
+		Assert.InRange (turned.transform.position.y, -10f, 15f);
 
 		Play.Start ("samples");
 		Play.Run ("wait 0.1");

@@ -10,10 +10,12 @@ public class ShopTests
 	[Fact]
 	public void StoreStartsWithOneOfEachShowsCountsLiveAndGrantsOnlyPaidBuys ()
 	{
-		Play.ToGameplay ();
+		Play.Start ("MainMenu");
+		Play.Run ("wait 1.2", "tap s_ButBuy1");
+		Assert.DoesNotContain ("billing", Play.Output.ToString ());
 		Assert.Equal ("1", Play.Get<TextMesh> ("LevelSheldTxt").text);
 		Assert.Equal ("1", Play.Get<TextMesh> ("LevelThunderTxt").text);
-		Play.Run ("tap s_ButBuy1", "wait 0.04");
+		Play.Run ("tap GiftExitBut", "tap s_ButBuy1", "wait 0.04");
 		Assert.Contains ("billing 002", Play.Output.ToString ());
 		Assert.Equal ("1", Play.Get<TextMesh> ("LevelSheldTxt").text);
 		Activity.PayNext = true;
@@ -21,8 +23,12 @@ public class ShopTests
 		Assert.Contains ("billing 003", Play.Output.ToString ());
 		Assert.Equal (4, PlayerPrefs.GetInt ("Wolf_Thunder"));
 		Assert.Equal ("" + Play.Store.GetTotalThunderCount (), Play.Get<TextMesh> ("LevelThunderTxt").text);
-		Play.Run ("tap s_ButGo", "wait 0.04");
-		Assert.True (Time.timeSinceLevelLoad < 0.1f);
+		Play.Run ("tap HelpBut", "wait 0.1");
+		Assert.Equal ("HelpHint", Application.loadedLevelName);
+		Application.LoadLevel ("MainMenu");
+		Play.Run ("wait 1.2", "tap s_ButGo", "wait 0.5");
+		Assert.Equal ("gameplay", Application.loadedLevelName);
+		Assert.Null (Play.Find ("ManStore"));
 	}
 
 	[Fact]

@@ -106,6 +106,7 @@ namespace UnityEngine
 		{
 			signedIn = false;
 			Print ("facebook log out");
+			Send ("FbMan", "OnSureOpenSession", "false");
 		}
 
 		public void FbSendRequest () { Print ("facebook invite friends"); }
