@@ -213,7 +213,7 @@ public static class Scenes
 		Button ("ScoreBut", -60, 330, 110, 60);
 		Button ("SubmitBut", 60, 330, 110, 60);
 		Button ("FbLoginBut", 180, 330, 110, 60);
-		Button ("FbLogoutBut", 180, 260, 110, 60);
+		Button ("FbLogoutBut", 180, 175, 110, 60);
 		sg.GiftPack = GiftPack ("GiftPack", "", 1f);
 		sg.GiftBut = GiftMenuButton (-400, -330, 0, 110, 60, sg.GiftPack, -5);
 		sg.GiftBut.GetComponent<GiftMenu> ().bShake = false;

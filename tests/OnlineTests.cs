@@ -66,6 +66,10 @@ public class OnlineTests
 		Assert.Equal (1.1f, Play.Get<exSprite> ("AdBanner").scale.x, 2);
 		Play.Run ("up AdBanner");
 		Assert.Contains ("phone: open url http", Play.Output.ToString ());
+		Play.Output.GetStringBuilder ().Clear ();
+		Play.Run ("tap 410 640");
+		Assert.Contains ("phone: open url http", Play.Output.ToString ());
+		Assert.DoesNotContain ("facebook log out", Play.Output.ToString ());
 
 		Play.WebFile ("gamead.adportal.example/web_ad/" + AdXml, Ads ("false"));
 		Play.Start ("MainMenu", "WWW_SERVER=" + Play.Server ());
