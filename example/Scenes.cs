@@ -237,7 +237,9 @@ public static class Scenes
 		sg.MMObj = Engine.Prefab (billing);
 
 		if (GameObject.Find ("FbMan") == null) {
-			Obj ("FbMan", 0, 0).AddComponent<FbFun> ();
+			// A scene holds empty text, not null, in a script's string fields.
+			FbFun fb = Obj ("FbMan", 0, 0).AddComponent<FbFun> ();
+			fb.FbUserId = fb.FbUserName = "";
 		}
 		if (GameObject.FindGameObjectWithTag ("adweb") == null) {
 			GameObject adweb = Obj ("adweb", 0, 0);

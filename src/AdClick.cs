@@ -118,6 +118,8 @@ public class AdClick : MonoBehaviour {
 			  	Ray ray=mc.ScreenPointToRay(Input.mousePosition);
 			  	Physics.Raycast(ray,out hitt,Mathf.Infinity,512);
 			  	if(null!= hitt.transform && hitt.transform.gameObject==gameObject){
+			  		exSprite es=(exSprite)GetComponent(typeof(exSprite));
+			  		es.scale=new Vector2(1f,1f);
 			  		Application.OpenURL(mad.AdList[AdIndex].adurl);
 			  	}else{
 			  		exSprite es=(exSprite)GetComponent(typeof(exSprite));

@@ -151,14 +151,17 @@ public class FbFun : MonoBehaviour {
 	  	getstring=getstring+"  Respone="+ReponseStr;
 	  }
 	  
+	  bool bRepublish=false;
 	  void OnPublishResult(string res){
-	  	if(res=="false") {
-	  		// On a failed publish, resend the score saved under level name + "pubscore", which
-	  		// defaults to 0.
+	  	if(res=="false" && !bRepublish) {
+	  		// On a failed publish, resend once the score saved under level name + "pubscore",
+	  		// which defaults to 0.
+	  		bRepublish=true;
 	  		int oldscore=PlayerPrefs.GetInt(Application.loadedLevelName+"pubscore",0);
 	  		CallFbPublishHightScore(oldscore);
 	  		
 	  	}
+	  	else bRepublish=false;
 	  }
 
 	  void OnGetScores(string ReponseStr){
@@ -239,8 +242,9 @@ public class FbFun : MonoBehaviour {
 	  }
 	  
 	  public void StartDown() {
+	  	// A download still running finishes first and sets bComplete itself.
+	  	if(!bStartDown) bComplete=true;
 	  	bStartDown=true;
-	  	bComplete=true;
 	  	downpos=0;
 	  }
 	  IEnumerator StartGetPic(string userid){

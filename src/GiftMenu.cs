@@ -82,11 +82,11 @@ public class GiftMenu : MonoBehaviour
 	}
 	public void SetUpPic()
 	{
-		if( Ms.GetButLay() != ButtonLay )
+		if( Ms != null && Ms.GetButLay() != ButtonLay )
 		{
 			return;
 		}
-		if( downName.Length > 0 )
+		if( upName.Length > 0 )
 		{
 			int findex = exSNum.atlas.GetIndexByName(upName);
 			if( findex != exSNum.index )
@@ -118,7 +118,7 @@ public class GiftMenu : MonoBehaviour
 		}
 		SetDownPic();
 	}
-	void OnMouseUp()
+	void OnMouseUpAsButton()
 	{
 		if( Ms != null )
 		{

@@ -184,9 +184,9 @@ public class ManaagFBTip : MonoBehaviour {
 		if(!PanelObj.activeSelf)
 			PanelObj.SetActive(true);
 		
-		// Without login only the login button shows, and bDisplay makes Update finish the job
-		// after login.
-		if(!fbScript.bFaceBookLogin)
+		// Without login, or before the user id has come, only the login button shows, and bDisplay
+		// makes Update finish the job once the id and name are there.
+		if(!fbScript.bFaceBookLogin || fbScript.FbUserId.Length == 0)
 		{
 			bDisplay = true;
 			
@@ -230,8 +230,6 @@ public class ManaagFBTip : MonoBehaviour {
 				
 			int mypos = 0;
 			
-	        // With an empty user id, mypos stays 0 and the first list row is shown as the
-	        // player's.
 	        if(fbScript.FbUserId.Length > 0)
 	        {
 	            int userpos = GetUserByID(fbScript.FbUserId);

@@ -66,8 +66,20 @@ public class ManageAd : MonoBehaviour {
 	
 	public int GetNextAd()
 	{
-		// Loops until some entry other than the last shown one is displayable and not this game;
-		// if none is, it never returns.
+		// Picks at random an entry other than the last shown one that is displayable and not this
+		// game; if none is, the last shown one stays.
+		bool bOther = false;
+		for(int i=0; i<AdList.Count; i++)
+		{
+			if( i != DisplayIndex && AdList[i].bDisplay && AdList[i].name != srcid)
+			{
+				bOther = true;
+			}
+		}
+		if( !bOther )
+		{
+			return DisplayIndex;
+		}
 		while(true)
 		{
 			int index = UnityEngine.Random.Range(0, AdList.Count);
@@ -97,8 +109,12 @@ public class ManageAd : MonoBehaviour {
 	
 	public int GetDisplay()
 	{
-		// Unlike GetNextAd, this may repeat the last index and does not exclude this game; it
-		// never ends if no entry is displayable.
+		// Unlike GetNextAd, this may repeat the last index and does not exclude this game; if no
+		// entry is displayable, the last index stays.
+		if( !AdList.Exists(a => a.bDisplay) )
+		{
+			return DisplayIndex;
+		}
 		while(true)
 		{
 			DisplayIndex = UnityEngine.Random.Range(0, AdList.Count);

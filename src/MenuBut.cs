@@ -63,6 +63,7 @@ public class MenuBut : MonoBehaviour {
 			}
 			else
 			{
+				clickname=string.Empty;
 				exSprite fSprite=(exSprite)GetComponent(typeof(exSprite));
 				if(upName.Length>0)
 				{

@@ -71,7 +71,7 @@ public class MoMenuBut : MonoBehaviour {
 		}
 		SetDownPic();
 	}
-	void OnMouseUp()
+	void OnMouseUpAsButton()
 	{
 		if(Ms!=null && Ms.GetButLay()!=ButtonLay)
 		{

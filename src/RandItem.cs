@@ -49,7 +49,7 @@ public class RandItem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Polls each frame until the profile picture file shows up on disk, then loads it once.
-		if(!bUseDownPic && UserCode.Length>0)
+		if(!bUseDownPic && UserCode!=null && UserCode.Length>0)
 		{
 			if(isExist(UserCode+".jpg"))
 			{

@@ -118,6 +118,7 @@ public class SoundBut : MonoBehaviour {
 			}
 			else
 			{
+				clickname=string.Empty;
 				exSprite fSprite=(exSprite)GetComponent(typeof(exSprite));
 				if(upName.Length>0)
 				{

@@ -40,6 +40,7 @@ public class UiBut : MonoBehaviour
 					clickname = hitt.transform.gameObject.name;
 					showSprite (downName);
 				} else {
+					clickname = "";
 					showSprite (upName);
 				}
 			}

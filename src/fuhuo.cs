@@ -93,6 +93,7 @@ public class fuhuo : MonoBehaviour {
 	public void EndFuho()
 	{
 		FuhoObj.SetActive(false);
+		FuhoOneObj.SetActive(false);
 		TotalGold.SetActive(false);
 		GoldDis.SetActive(true);
 	}

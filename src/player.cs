@@ -114,6 +114,7 @@ public class player : MonoBehaviour
     {
         MMScript.On_BuyFinish -= BuyFinish;
         GiftMenu.On_GiftClick -= GiftClick;
+        GiftMenu.On_GiftDestroy -= GiftDestroy;
     }
     public void GiftClick()
     {
@@ -369,7 +370,7 @@ public class player : MonoBehaviour
     }
     public void DisplayRate()
     {
-        DestroyObject(gameoverobj);
+        gameoverobj.SetActive(false);
          RatePanel.SetActive(true);
     }
     public void RedisplayOver()
@@ -933,7 +934,7 @@ public class player : MonoBehaviour
                         }
                         else
                         {
-                            if (Time.fixedTime - EndZhaoTime > 3.0f)
+                            if (Time.fixedTime - EndZhaoTime > 3.0f && health != 0)
                                 PreOverGame();
                         }
                     }

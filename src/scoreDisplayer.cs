@@ -36,7 +36,8 @@ public class scoreDisplayer : MonoBehaviour {
 
 		// Gain scales with health, so at zero health the score stops growing but the text is still
 		// written.
-		score += incrementSpeed * Time.deltaTime * player.health;
+		// Runs every 0.05 s, so that is the time each call adds for.
+		score += incrementSpeed * 0.05f * player.health;
 		myText.text = "" +	Mathf.Round(score);
 
 		// Zero health hides the score and its background; nonzero health shows them again.

@@ -110,7 +110,10 @@ public class MenuTests
 		Play.Run ("tap GiftExitBut");
 		Assert.Null (Play.Find ("GiftPack"));
 		Assert.Equal (1, Play.Store.GetButLay ());
-		Play.Run ("tap GiftBut", "tap GiftGetBut", "wait 0.04");
+		Play.Run ("tap GiftBut", "down GiftGetBut", "up 240 100");
+		Assert.NotNull (Play.Find ("GiftPack"));
+		Assert.DoesNotContain ("billing", Play.Output.ToString ());
+		Play.Run ("tap GiftGetBut", "wait 0.04");
 		int gift = RandomGift.whichGift;
 		Assert.EndsWith ("billing " + (gift == 1 ? 1 : gift + 4).ToString ("000"), Play.Output.ToString ().Trim ());
 		Assert.Null (Play.Find ("GiftPack"));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -78,6 +79,18 @@ public class OnlineTests
 		Application.LoadLevel ("MainMenu");
 		Play.Run ("wait 0.1");
 		Assert.Null (Play.Find ("AdBanner"));
+
+		// With one ad left to show, each swap keeps it.
+		string one = "<unityplay>\n<adurl>http://ads.example/from</adurl>\n<display>true</display>\n";
+		foreach (string name in new[] { "bomb_expert", "unblock_car", "tomb_jewels", "all", "light_up", "3d_bowling", "darts_man", "bmx_monkey" }) {
+			one += "<gamead><name>" + name + "</name><display>false</display></gamead>\n";
+		}
+		Play.WebFile ("gamead.adportal.example/web_ad/" + AdXml, one + "</unityplay>\n");
+		Play.Start ("MainMenu", "WWW_SERVER=" + Play.Server ());
+		Thread play = new Thread (() => Play.Run ("wait 50")) { IsBackground = true };
+		play.Start ();
+		Assert.True (play.Join (20000));
+		Assert.Equal (Play.Get<ManageAd> ("adweb").AdList [1].localtex, Play.Find ("AdBanner").renderer.material.mainTexture);
 	}
 
 	static string Friends (int count)
@@ -94,10 +107,15 @@ public class OnlineTests
 		return file;
 	}
 
-	static void GameOver (string fb, int score, string logout = "wait 0")
+	static void GameOver (string fb, int score, string logout = "wait 0", bool sessionOpen = false)
 	{
 		Play.Start ("MainMenu", "WWW_SERVER=" + Play.Server (), "FB_DATA=" + fb);
-		Play.Run ("wait 1", "tap GiftExitBut", "tap FbLoginBut", "wait 0.2", logout, "tap PlayBut", "wait 0.1", "tap HelpStart", "wait 0.1");
+		Play.Run ("wait 1");
+		if (sessionOpen) {
+			// The phone's answer at launch when its session is still open: no user id comes with it.
+			Play.Find ("FbMan").SendMessage ("OnSureOpenSession", "true");
+		}
+		Play.Run ("tap GiftExitBut", sessionOpen ? "wait 0" : "tap FbLoginBut", "wait 0.2", logout, "tap PlayBut", "wait 0.1", "tap HelpStart", "wait 0.1");
 		Play.StopSpawner ();
 		Play.Run ("wait 3");
 		Play.Hit (Play.Get<GameController> ("GameController").treeobjects [0]);
@@ -148,6 +166,22 @@ public class OnlineTests
 		Assert.Null (Play.Find ("InviteFriendBut"));
 		Assert.Null (Play.Find ("LoginBut"));
 		Assert.Equal ("jpeg100", System.Text.Encoding.UTF8.GetString (((Texture2D)Play.Find ("Item1").transform.FindChild ("ProfilePic").renderer.material.mainTexture).bytes));
+
+		// Offline, a failed publish is sent once more, then left.
+		string fb = Friends (2);
+		GameOver (fb, 750);
+		File.Delete (fb);
+		PlayerPrefs.SetInt ("gameplaybestScore", 800);
+		Play.Get<ManaagFBTip> ("FbTip").StartDisplayTip ();
+		Play.Run ("wait 0.5");
+		Assert.Equal (2, Play.Output.ToString ().Split ("facebook publish 800 failed").Length - 1);
+
+		// A launch with the session still open: the tip waits for a login to bring the id.
+		GameOver (Friends (2), 10, "wait 0", true);
+		Assert.NotNull (Play.Find ("LoginBut"));
+		Assert.Null (Play.Find ("Item1"));
+		Play.Run ("tap LoginBut", "wait 0.2");
+		Assert.Equal ("Me", Play.Find ("Item1").transform.FindChild ("NameText").GetComponent<TextMesh> ().text);
 
 		GameOver (Path.Combine (Play.WebRoot, "nobody.txt"), 10);
 		Assert.NotNull (Play.Find ("LoginBut"));

@@ -51,6 +51,7 @@ public class OverTests
 		GameObject gift = Play.Find ("GiftBut");
 		Vector3 rest = Play.Field<Vector3> (gift.GetComponent<iTween> (), "from");
 		iTween.Stop (gift);
+		Play.Run ("wait 0.04");
 		gift.transform.position = rest + new Vector3 (4, 0, 0);
 		Play.Run ("tap GiftBut");
 		Assert.NotNull (Play.Find ("GiftPack"));
@@ -111,7 +112,10 @@ public class OverTests
 		Run ();
 		float speed = staticSpeed.scrollingSpeed.y;
 		Vector3 at = Play.Find ("player").transform.position;
-		Die ();
+		Play.Hit (Play.Get<GameController> ("GameController").treeobjects [0]);
+		Play.Run ("wait 0.5");
+		Play.Hit (Play.Get<GameController> ("GameController").treeobjects [0]);
+		Play.Run ("wait 1.6");
 		Activity.PayNext = true;
 		Play.Run ("tap Fu_BuyButLarge", "wait 0.04");
 		Assert.Contains ("billing 005", Play.Output.ToString ());
@@ -188,6 +192,12 @@ public class OverTests
 		Run ();
 		Die ();
 		Play.Run ("tap Fu_CancelBuy");
+		Play.Player.DisplayRate ();
+		Play.Run ("wait 0.04");
+		Play.Player.RedisplayOver ();
+		Play.Run ("wait 0.04");
+		Assert.NotNull (Play.Find ("playAgainMenu(Clone)"));
+		Assert.Null (Play.Find ("RatePanel"));
 		Play.Player.DisplayRate ();
 		Play.Run ("tap nobutton", "wait 0.04");
 		Assert.Equal ("logo", Application.loadedLevelName);

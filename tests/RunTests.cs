@@ -42,6 +42,9 @@ public class RunTests
 		Assert.True (staticSpeed.scrollingSpeed.y < -30f);
 		Assert.True (Play.Find ("bound0").transform.position.y > 0);
 		Assert.Contains (Play.Children ("GameController"), n => n.StartsWith ("Gold"));
+		float before = scoreDisplayer.score;
+		Play.Run ("wait 1");
+		Assert.InRange (scoreDisplayer.score - before, 28.5f, 31.5f);
 	}
 
 	[Fact]

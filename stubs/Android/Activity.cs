@@ -96,10 +96,16 @@ namespace UnityEngine
 			Send ("FbMan", "OnGetScores", string.Join (",", rows));
 		}
 
+		// With the data file gone, as with the phone offline, a publish fails.
 		public void FbPublishHightScore (int score)
 		{
-			published = score;
-			Send ("FbMan", "OnPublishResult", "true");
+			List<string> rows;
+			bool sent = signedIn && ReadUser (out rows) != null;
+			Print ("facebook publish " + score + (sent ? "" : " failed"));
+			if (sent) {
+				published = score;
+			}
+			Send ("FbMan", "OnPublishResult", sent ? "true" : "false");
 		}
 
 		public void FbLogOut ()

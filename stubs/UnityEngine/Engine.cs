@@ -313,6 +313,9 @@ namespace UnityEngine
 			if (Input.up) {
 				if (pressed != null) {
 					Message (pressed, "OnMouseUp");
+					if (pressed == now) {
+						Message (pressed, "OnMouseUpAsButton");
+					}
 				}
 				if (hover != null) {
 					Message (hover, "OnMouseExit");
@@ -378,7 +381,8 @@ namespace UnityEngine
 			Time.deltaTime = Time.timeScale / 30f;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			while (phoneMessages.Count > 0) {
+			// Answers sent while these are handled wait for the next frame.
+			for (int n = phoneMessages.Count; n > 0; n--) {
 				string[] m = phoneMessages.Dequeue ();
 				GameObject target = GameObject.Find (m [0]);
 				if (target != null) {
