@@ -311,11 +311,8 @@ namespace UnityEngine
 				Message (now, "OnMouseDown");
 			}
 			if (Input.up) {
-				if (pressed != null) {
-					Message (pressed, "OnMouseUp");
-					if (pressed == now) {
-						Message (pressed, "OnMouseUpAsButton");
-					}
+				if (pressed != null && pressed == now) {
+					Message (pressed, "OnMouseUpAsButton");
 				}
 				if (hover != null) {
 					Message (hover, "OnMouseExit");
