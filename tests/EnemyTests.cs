@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 8: the enemies' movements and throws, with the world's scrolling stopped.
+// The enemies' movements and throws, with the world's scrolling stopped.
 public class EnemyTests
 {
 	static GameController Spawner { get { return Play.Get<GameController> ("GameController"); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 and 11: what the runner meets, the powers, and the shield and lightning buttons.
+// What the runner meets, the powers, and the shield and lightning buttons.
 public class FightTests
 {
 	static GameController Spawner { get { return Play.Get<GameController> ("GameController"); } }

@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 16, 20 and 21: the high-score board, the ads and Facebook, against the WebStub.
+// The high-score board, the ads and Facebook, against the WebStub.
 public class OnlineTests
 {
 	const string AdXml = "ad.xml";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 13, 14, 15 and 22: pause, death and revive, game over, the rate prompt.
+// Pause, death and revive, game over, the rate prompt.
 public class OverTests
 {
 	static void Run ()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 6, 7, 9 and 12: running, spawning, the scenery and the milestones.
+// Running, spawning, the scenery and the milestones.
 public class RunTests
 {
 	static GameController Spawner { get { return Play.Get<GameController> ("GameController"); } }

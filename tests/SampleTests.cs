@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 23 and 24: the image effects and the iTween samples.
+// The image effects and the iTween samples.
 public class SampleTests
 {
 	[Fact]

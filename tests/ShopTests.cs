@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 17, 18 and 19: the store, the billing bridge and the gift pack.
+// The store, the billing bridge and the gift pack.
 public class ShopTests
 {
 	static MMScript Billing { get { return Play.Get<MMScript> ("Billing"); } }
