@@ -184,14 +184,14 @@ public class ManageItem : MonoBehaviour {
 				// the limit slightly.
 				if(ManageObj.transform.position.y <= StartPosMy.y)
 				{
-					Debug.Log ("Can't Move,Lastpos=" + base.transform.position  + " Startposy=" + LastPos.y);
+					Debug.Log ("Can't Move,Lastpos=" + transform.position  + " Startposy=" + LastPos.y);
 					return;
 				}
 			}else
 			{
 				if(ManageObj.transform.position.y >= LastPos.y)
 				{
-					Debug.Log ("Can't Move,Lastpos=" + base.transform.position  + " Startposy=" + LastPos.y);
+					Debug.Log ("Can't Move,Lastpos=" + transform.position  + " Startposy=" + LastPos.y);
 					return;
 				}
 			}

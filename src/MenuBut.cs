@@ -44,7 +44,7 @@ public class MenuBut : MonoBehaviour {
 			// The mask 1<<9 limits the raycast to layer 9, so buttons must sit on that layer to be
 			// hit.
 			Physics.Raycast(ray,out hitt,float.PositiveInfinity,1<<9);
-			if (null != hitt.transform && hitt.transform.gameObject==(GameObject)this.gameObject)
+			if (null != hitt.transform && hitt.transform.gameObject==this.gameObject)
 			{
 				// Remembered on press so that release can check the same button was pressed, not
 				// one slid onto.
@@ -84,7 +84,7 @@ public class MenuBut : MonoBehaviour {
 			}
 			Ray ray=fCamera.ScreenPointToRay (Input.mousePosition);
 			Physics.Raycast(ray,out hitt,float.PositiveInfinity,1<<9);
-			if (null != hitt.transform && hitt.transform.gameObject==(GameObject)this.gameObject)
+			if (null != hitt.transform && hitt.transform.gameObject==this.gameObject)
 			{
 				exSprite fSprite=(exSprite)GetComponent(typeof(exSprite));
 				if(upName.Length>0)

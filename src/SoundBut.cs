@@ -92,7 +92,7 @@ public class SoundBut : MonoBehaviour {
 			}
 			Ray ray=fCamera.ScreenPointToRay (Input.mousePosition);
 			Physics.Raycast(ray,out hitt,float.PositiveInfinity,1<<9);
-			if (null != hitt.transform && hitt.transform.gameObject==(GameObject)this.gameObject)
+			if (null != hitt.transform && hitt.transform.gameObject==this.gameObject)
 			{
 				clickname=hitt.transform.gameObject.name;
 				exSprite fSprite=(exSprite)GetComponent(typeof(exSprite));
@@ -147,7 +147,7 @@ public class SoundBut : MonoBehaviour {
 			}
 			Ray ray=fCamera.ScreenPointToRay (Input.mousePosition);
 			Physics.Raycast(ray,out hitt,float.PositiveInfinity,1<<9);
-			if (null != hitt.transform && hitt.transform.gameObject==(GameObject)this.gameObject)
+			if (null != hitt.transform && hitt.transform.gameObject==this.gameObject)
 			{					
 					// The click sound plays only if sound was on before the toggle, so turning
 					// sound on is silent.

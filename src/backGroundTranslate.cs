@@ -5,14 +5,14 @@ public class backGroundTranslate : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		thisTransform = base.transform;
+		thisTransform = transform;
 		// A fixed 0.1 s step is used instead of Update, so speed is per tick, not per second.
 		InvokeRepeating("Updates",0f,0.1f);
 	}
 	
 	void OnBecameInvisible ()
 	{
-		Destroy (base.gameObject);
+		Destroy (gameObject);
 	}
 	void Updates(){
 		if (staticSpeed.bPause) {

@@ -6,7 +6,7 @@ public class bananaenemy : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		myTransform = base.transform;
+		myTransform = transform;
 		attackPlayer ();
 		// Above 2000 points the speed is 50, above 1000 it is 40, and otherwise it stays at the
 		// default 30.
@@ -16,7 +16,7 @@ public class bananaenemy : MonoBehaviour
 	
 	void OnBecameInvisible ()
 	{
-		Destroy (base.gameObject);
+		Destroy (gameObject);
 	}
 	
 	// Update is called once per frame
@@ -40,7 +40,7 @@ public class bananaenemy : MonoBehaviour
 
 		print ("bana pos="+transform.position+",target="+target);
 		// It is destroyed after four seconds even if it never leaves the screen.
-		Destroy (base.gameObject, 4);
+		Destroy (gameObject, 4);
 	}
 	
 	public Transform myTransform;

@@ -6,7 +6,7 @@ public class climbingEnemy : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		thisTransform = base.transform;
+		thisTransform = transform;
 		Invoke("trowShuriken",0.8f);
 		// Above 1000 points a second shuriken follows 0.4 s after the first.
 		if(scoreDisplayer.score>1000)		Invoke("trowShuriken",0.8f+0.4f);
@@ -14,7 +14,7 @@ public class climbingEnemy : MonoBehaviour
 	
 	void OnBecameInvisible ()
 	{
-		Destroy (base.gameObject);
+		Destroy (gameObject);
 	}
 	
 	void trowShuriken(){

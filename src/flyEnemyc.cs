@@ -17,7 +17,7 @@ public class flyEnemyc : MonoBehaviour
 		// It hovers for two seconds before choosing a side, and can only be destroyed 0.3 s later.
 		Invoke("attackPlayer", 2);
 		Invoke("canBeKilled",2.3f);
-		myTransform = base.transform;
+		myTransform = transform;
 		target = myTransform.position;
 		previousPosition=transform.position;
 	}

@@ -950,12 +950,11 @@ public class player : MonoBehaviour
     /// </summary>
     void createEffectBasedOnEnemyName(string objName, Vector3 effectPosition)
     {
-        GameObject par;
         if (objName.Contains("tree") || objName.Contains("ClimbEnemy"))
         {
             if(staticSpeed.bSound)
             destroytree.Play();
-            Destroy(par = (GameObject)Instantiate(particleEfects[0], effectPosition, Quaternion.identity), 1f);
+            Destroy(Instantiate(particleEfects[0], effectPosition, Quaternion.identity), 1f);
            
         }
         else if (objName.Contains("bee"))
@@ -984,7 +983,7 @@ public class player : MonoBehaviour
                 isSquirrel = false;
                 isBird = true;
             }
-            Destroy(par = (GameObject)Instantiate(particleEfects[1], effectPosition, Quaternion.Euler(new Vector3(0, 0, -60))), 1f);
+            Destroy(Instantiate(particleEfects[1], effectPosition, Quaternion.Euler(new Vector3(0, 0, -60))), 1f);
         }
         else if (objName.Contains("squaril"))
         {
@@ -1010,7 +1009,7 @@ public class player : MonoBehaviour
                 isSquirrel = true;
                 isBird = false;
             }
-            Destroy(par = (GameObject)Instantiate(particleEfects[1], effectPosition, Quaternion.Euler(new Vector3(0, 0, -60))), 1f);
+            Destroy(Instantiate(particleEfects[1], effectPosition, Quaternion.Euler(new Vector3(0, 0, -60))), 1f);
         }
         else if (objName.Contains("ninjaShuriken"))
         {
@@ -1032,7 +1031,7 @@ public class player : MonoBehaviour
                 isShuriken = true;
                 isBird = false;
             }
-            Destroy(par = (GameObject)Instantiate(particleEfects[1], effectPosition, Quaternion.Euler(new Vector3(0, 0, -60))), 1f);
+            Destroy(Instantiate(particleEfects[1], effectPosition, Quaternion.Euler(new Vector3(0, 0, -60))), 1f);
         }
         // At combo 2 the power animation starts and the game runs at double speed until the
         // animation ends in Update.
