@@ -53,15 +53,15 @@ public class ManaagFBTip : MonoBehaviour {
 				
 				// The local best is stored as an int; "pubscore" holds the last
 				// published value, so a score is published only when it beats that one.
-				int newbestScroe  = PlayerPrefs.GetInt(Application.loadedLevelName +"bestScore",0);
+				int newbestScore  = PlayerPrefs.GetInt(Application.loadedLevelName +"bestScore",0);
 				int oldbestScore = PlayerPrefs.GetInt(Application.loadedLevelName + "pubscore",0);
 				int usescore = 0;
 				
-				if(newbestScroe > oldbestScore)
+				if(newbestScore > oldbestScore)
 				{
-					usescore = newbestScroe;
-					fbScript.CallFbPublishHightScore(newbestScroe);
-					PlayerPrefs.SetInt(Application.loadedLevelName + "pubscore",newbestScroe);
+					usescore = newbestScore;
+					fbScript.CallFbPublishHightScore(newbestScore);
+					PlayerPrefs.SetInt(Application.loadedLevelName + "pubscore",newbestScore);
 				}
 				else
 					usescore = oldbestScore;
@@ -215,15 +215,15 @@ public class ManaagFBTip : MonoBehaviour {
 		{
 			bDisplay = false;
 			
-			int newbestScroe  = PlayerPrefs.GetInt(Application.loadedLevelName +"bestScore",0);
+			int newbestScore  = PlayerPrefs.GetInt(Application.loadedLevelName +"bestScore",0);
 			int oldbestScore = PlayerPrefs.GetInt(Application.loadedLevelName + "pubscore",0);
 			int usescore = 0;
 			
-			if(newbestScroe > oldbestScore)
+			if(newbestScore > oldbestScore)
 			{
-				usescore = newbestScroe;
-				fbScript.CallFbPublishHightScore(newbestScroe);
-				PlayerPrefs.SetInt(Application.loadedLevelName + "pubscore",newbestScroe);
+				usescore = newbestScore;
+				fbScript.CallFbPublishHightScore(newbestScore);
+				PlayerPrefs.SetInt(Application.loadedLevelName + "pubscore",newbestScore);
 			}
 			else
 				usescore = oldbestScore;

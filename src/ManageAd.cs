@@ -19,16 +19,16 @@ public class ManageAd : MonoBehaviour {
 	public string xmlstr = "";
 	public bool globladis = true;
 	
-	/// <summary>
-	/// DisplayIndex starts at -1, so the first pick may be any index.
-	/// </summary>
 	private int AdIndex = -1;
 	private string srcid = "werewolf_avenger";
 	private string[] DestArray = new string[] {"bomb_expert", "feed_me", "unblock_car", "tomb_jewels", "all", "light_up", "3d_bowling", "darts_man", "bmx_monkey"};
 	
 	public Texture2D[] LocalTex = new Texture2D[9];
 	
-	private string LoaclDestUrl = "http://www.adportal.example/unity/from_gamead.php?";
+	private string LocalDestUrl = "http://www.adportal.example/unity/from_gamead.php?";
+	/// <summary>
+	/// Starts at -1, so the first pick may be any index.
+	/// </summary>
 	private int DisplayIndex = -1;
 	// Use this for initialization
 	
@@ -41,7 +41,7 @@ public class ManageAd : MonoBehaviour {
 			AdData ad = new AdData();
 			ad.name = DestArray[k];
 			ad.picurl = "";
-			ad.adurl = LoaclDestUrl + "srcid=" + srcid + "&destid=" + ad.name;
+			ad.adurl = LocalDestUrl + "srcid=" + srcid + "&destid=" + ad.name;
 			ad.localtex = LocalTex[k];
 			ad.adtex = null;
 			ad.bDisplay = true;

@@ -117,7 +117,7 @@ public class ManageStore : MonoBehaviour {
 		GoldCount++;
 	}
 	
-	public void SetColdCount(int	count)
+	public void SetGoldCount(int	count)
 	{
 		GoldCount = count;
 	}

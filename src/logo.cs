@@ -8,10 +8,10 @@ public class logo : MonoBehaviour
 		this.guiTexture.pixelInset = new Rect (0, 0, Screen.width, Screen.height);
 
 		// The level loads after two seconds unless a click in Update has already loaded it.
-		base.Invoke ("a1", 2);
+		Invoke ("LoadNextLevel", 2);
 	}
 
-	void  a1 ()
+	void LoadNextLevel ()
 	{
 		Application.LoadLevel (levelId);
 	}

@@ -316,7 +316,7 @@ public class player : MonoBehaviour
         Rolepe = (ParticleEmitter)(DustObj.GetComponent(typeof(ParticleEmitter)));
         ShildNum.text = "" + MStore.GetTotalSheldCount();
         ThunderNum.text = "" + MStore.GetTotalThunderCount();
-        MStore.SetColdCount(0);
+        MStore.SetGoldCount(0);
         ParLightStrike.SetActive(true);
         // The lightning strike effect plays for 4 s at start and after each revive.
         Invoke("CallStopLight", 4f);
@@ -860,9 +860,9 @@ public class player : MonoBehaviour
         }
         else if (objName.Contains("GoldSp"))
         {
-            Gold obj1=(Gold)c.transform.gameObject.GetComponent(typeof(Gold));
-            obj1.StartPar();
-            obj1.Dispear();
+            Gold coin=(Gold)c.transform.gameObject.GetComponent(typeof(Gold));
+            coin.StartPar();
+            coin.Dispear();
             MStore.AddGold();
             GoldNum.text = "" + MStore.GetGoldCount();
         }
@@ -1084,8 +1084,8 @@ public class player : MonoBehaviour
         {
             if (nearbyObjs[i].gameObject.name.Contains("GoldSp"))
             {
-                Gold obj1 = (Gold)nearbyObjs[i].gameObject.GetComponent(typeof(Gold));
-                obj1.MoveToRole(this.transform.position, bBao);
+                Gold coin = (Gold)nearbyObjs[i].gameObject.GetComponent(typeof(Gold));
+                coin.MoveToRole(this.transform.position, bBao);
             }
         }
     }
@@ -1095,10 +1095,10 @@ public class player : MonoBehaviour
     /// </summary>
     public void ResumeGame(int FuhoType)
     {
-        fuhuo ss1 = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
+        fuhuo sceStore = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
 
-        ss1.EndAll();
-        ss1.GoldDisDisplay();
+        sceStore.EndAll();
+        sceStore.GoldDisDisplay();
         PauseBut.SetActive(true);
         if (GiftBut != null)
         {
@@ -1209,8 +1209,8 @@ public class player : MonoBehaviour
 		powermonkeyAudio.Stop();
 		yingaudio.Stop();
 		backmusic.Stop();
-        fuhuo ss1 = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
-        ss1.StarFuho();
+        fuhuo sceStore = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
+        sceStore.StarFuho();
     }
     /// <summary>
     /// Death sequence. The transform and scroll speed are saved first so ResumeGame can restore
@@ -1259,8 +1259,8 @@ public class player : MonoBehaviour
             deathAudio.Play();
         SheldBut.SetActive(false);
         ThunderBut.SetActive(false);
-        fuhuo ss1 = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
-        ss1.GoldDisDispear();
+        fuhuo sceStore = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
+        sceStore.GoldDisDispear();
     }
     /// <summary>
     /// Final game over: the revive state is cleared, the play-again menu is created and an ad is
@@ -1268,8 +1268,8 @@ public class player : MonoBehaviour
     /// </summary>
     public void OverGame()
     {
-        fuhuo ss1 = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
-        ss1.EndAll();
+        fuhuo sceStore = (fuhuo)(GameObject.Find("SceStore").GetComponent(typeof(fuhuo)));
+        sceStore.EndAll();
         GoldNum.text = "" + MStore.GetGoldCount();
         PauseBut.SetActive(false);
         if (GiftBut != null)
