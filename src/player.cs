@@ -91,7 +91,7 @@ public class player : MonoBehaviour
     float EndZhaoTime;
     float posleft = -8.5f;
     RaycastHit hitt = new RaycastHit();
-    int displaydis = 500;
+    int displaydis = (int)DisEn.Dis500;
     int UserRecordDis;
     float runAnimationTextureCount;
     public float runAnimationTextureSpeed;
