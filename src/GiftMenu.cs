@@ -118,7 +118,7 @@ public class GiftMenu : MonoBehaviour
 		}
 		SetDownPic();
 	}
-	void OnMouseUpAsButton()
+	void OnMouseUp()
 	{
 		if( Ms != null )
 		{

@@ -51,9 +51,11 @@ public class OverTests
 		GameObject gift = Play.Find ("GiftBut");
 		Vector3 rest = Play.Field<Vector3> (gift.GetComponent<iTween> (), "from");
 		iTween.Stop (gift);
-		Play.Run ("wait 0.04");
 		gift.transform.position = rest + new Vector3 (4, 0, 0);
-		Play.Run ("tap GiftBut");
+		Vector3 press = Engine.Locate ("GiftBut").Value;
+		Play.Run ("down GiftBut");
+		gift.transform.position = rest;
+		Play.Run ("up " + (int)press.x + " " + (int)press.y);
 		Assert.NotNull (Play.Find ("GiftPack"));
 		Assert.NotNull (Play.Find ("PauseMenu"));
 		Assert.Equal (2, Play.Store.GetButLay ());

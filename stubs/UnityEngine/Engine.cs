@@ -311,8 +311,11 @@ namespace UnityEngine
 				Message (now, "OnMouseDown");
 			}
 			if (Input.up) {
-				if (pressed != null && pressed == now) {
-					Message (pressed, "OnMouseUpAsButton");
+				if (pressed != null) {
+					Message (pressed, "OnMouseUp");
+					if (pressed == now) {
+						Message (pressed, "OnMouseUpAsButton");
+					}
 				}
 				if (hover != null) {
 					Message (hover, "OnMouseExit");
